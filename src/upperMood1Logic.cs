@@ -1,0 +1,48 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class upperMood1Logic : MonoBehaviour
+{
+	public GameObject[] props;
+	
+	/// <summary>
+	/// Runs as a coroutine so each prop starts one second after the previous one, putting their
+	/// loops out of phase.
+	/// </summary>
+	public virtual IEnumerator Start()
+	{
+		int i = 0;
+		GameObject[] propList = props;
+		int propCount = propList.Length;
+		while(i < propCount)
+		{
+			// Alpha is zeroed first so each prop fades in from invisible. The fade then
+			// ping-pongs, 4 s each way.
+			Color propColor = propList[i].renderer.material.color;
+			propColor.a = 0;
+			propList[i].renderer.material.color = propColor;
+			
+			Hashtable moveArgs = new Hashtable();
+			moveArgs.Add("z", 100);
+			moveArgs.Add("time", 8);
+			moveArgs.Add("easetype", iTween.EaseType.linear);
+			moveArgs.Add("looptype", iTween.LoopType.loop);
+			iTween.MoveTo(propList[i], moveArgs);
+			
+			Hashtable fadeArgs = new Hashtable();
+			fadeArgs.Add("alpha", 1);
+			fadeArgs.Add("time", 4);
+			fadeArgs.Add("easetype", iTween.EaseType.easeInOutCubic);
+			fadeArgs.Add("looptype", iTween.LoopType.pingPong);
+			iTween.FadeTo(propList[i], fadeArgs);
+			
+			yield return new WaitForSeconds(1);
+			i++;
+		}
+	}
+	
+	public virtual void Update()
+	{
+	}
+}

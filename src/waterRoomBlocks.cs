@@ -1,0 +1,18 @@
+using UnityEngine;
+
+[System.Serializable]
+public class waterRoomBlocks : MonoBehaviour
+{
+	/// <summary>
+	/// Both methods look up the shared rock-drag sound by name on every call.
+	/// </summary>
+	public virtual void startSound()
+	{
+		(GameObject.Find( "soundRockDrag" ) as GameObject).audio.Play();
+	}
+	
+	public virtual void stopSound()
+	{
+		(GameObject.Find( "soundRockDrag" ) as GameObject).audio.Stop();
+	}
+}
