@@ -46,8 +46,8 @@ public class overworldLogic : MonoBehaviour {
 		// Set this as the new last level
 		PlayerPrefs.SetString("globalLastLevel",Application.loadedLevelName);
 		
-		// Defaults to 1, so with no saved progress the tower is already open.
-		if(PlayerPrefs.GetInt("globalBeamLocked",1) == 1){
+		// Defaults to 0, so the tower stays closed until the lens room locks the beam.
+		if(PlayerPrefs.GetInt("globalBeamLocked",0) == 1){
 			// Destroy gate
 			Destroy(GameObject.Find("TowerWall"));
 			// Show tower model
@@ -61,7 +61,7 @@ public class overworldLogic : MonoBehaviour {
 			towerRoadElements[2].renderer.enabled = true;
 			// Only the first visit with the tower visible clears the fog gradually; after that it
 			// starts clear.
-			if(PlayerPrefs.GetInt("globalTowerVisible",1)==1){
+			if(PlayerPrefs.GetInt("globalTowerVisible",0)==1){
 				RenderSettings.fogDensity = 0.001f;
 			}else{
 				animateFog = true;
