@@ -13,11 +13,14 @@ public class optionsMenu : MonoBehaviour {
 	public GUIText[] creditsItems;
 	public GUIText[] hintsItems;
 	
+	private GUIText[][] screens {
+		get { return new GUIText[][] { mainItems, optionsItems, creditsItems, hintsItems }; }
+	}
+	
 	public void  ChangeState ( int newState  ){
 		PlayerPrefs.SetInt("globalOptionState",newState);
 		PlayerPrefs.SetInt("globalOptionItem",1);
 		HideItems();
-		GUIText[][] screens = { mainItems, optionsItems, creditsItems, hintsItems };
 		foreach(GUIText item in screens[newState - 1]){
 			item.enabled = true;
 		}
@@ -42,7 +45,7 @@ public class optionsMenu : MonoBehaviour {
 	}
 	
 	public void  HideItems (){
-		foreach(GUIText[] screen in new GUIText[][] { mainItems, optionsItems, creditsItems, hintsItems }){
+		foreach(GUIText[] screen in screens){
 			foreach(GUIText item in screen){
 				item.enabled = false;
 			}

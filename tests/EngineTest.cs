@@ -9,7 +9,7 @@ public abstract class EngineTest
 {
 	protected EngineTest() => Host.Clear();
 
-	protected static T Make<T>(string name) where T : Component => new GameObject(name).AddComponent<T>();
+	protected static T Make<T>(string name) where T : Component => WaterRoom.Make<T>(name);
 
 	protected static GameObject[] Many<T>(string name, int count) where T : Component
 	{
