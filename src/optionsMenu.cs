@@ -13,16 +13,35 @@ public class optionsMenu : MonoBehaviour {
 	public GUIText[] creditsItems;
 	public GUIText[] hintsItems;
 	
+	private GUIText[] nextItems;
+	
 	private GUIText[][] screens {
 		get { return new GUIText[][] { mainItems, optionsItems, creditsItems, hintsItems }; }
 	}
 	
+	public void  Update (){
+		if(Input.GetKeyDown("escape")){
+			ShowOptions();
+		}
+	}
+	
+	/// <summary>
+	/// The new screen's entries are shown once this frame's Updates are done, so that the Jump
+	/// press that changed the screen is not taken again by the new screen's selected entry.
+	/// </summary>
 	public void  ChangeState ( int newState  ){
 		PlayerPrefs.SetInt("globalOptionState",newState);
 		PlayerPrefs.SetInt("globalOptionItem",1);
 		HideItems();
-		foreach(GUIText item in screens[newState - 1]){
-			item.enabled = true;
+		nextItems = screens[newState - 1];
+	}
+	
+	public void  LateUpdate (){
+		if(nextItems != null){
+			foreach(GUIText item in nextItems){
+				item.enabled = true;
+			}
+			nextItems = null;
 		}
 	}
 	

@@ -31,6 +31,7 @@ namespace UnityEngine
 		public static bool anyKey => held.Count > 0;
 		public static bool GetKey(string name) => held.Contains(name);
 		public static bool GetButtonDown(string name) => pressed.Contains(name);
+		public static bool GetKeyDown(string name) => pressed.Contains(name);
 		public static float GetAxis(string name) => axes.TryGetValue(name, out float value) ? value : 0;
 		public static int touchCount => touches.Count;
 		public static Touch GetTouch(int index) => touches[index];

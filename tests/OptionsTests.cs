@@ -63,13 +63,17 @@ public class OptionsTests : EngineTest
 		optionsMenu menu = Menu();
 		optionsReturn close = Entry<optionsReturn>("Return");
 		optionsOptions options = Entry<optionsOptions>("OptionsEntry");
+		// Updated after Options, so it would see the Jump that opens its screen.
+		optionsFullscreen fullscreen = Entry<optionsFullscreen>("Fullscreen");
+		fullscreen.tickOptions = new[] { new Texture2D(), new Texture2D() };
 		optionsOptionsBack back = Entry<optionsOptionsBack>("Back");
 		close.optionsParent = options.optionsParent = back.optionsParent = menu.gameObject;
 		menu.mainItems = new[] { close.guiText, options.guiText };
-		menu.optionsItems = new[] { back.guiText };
+		menu.optionsItems = new[] { fullscreen.guiText, back.guiText };
+		menu.HideItems();
 		Screen.lockCursor = true;
-		menu.SendMessage("ShowOptions");
-		Host.Frame(0.1f);
+		Input.SetKey("escape", true);
+		Host.Frame(0.1f, 2);
 		Assert.Equal((1, highlight, plain), (PlayerPrefs.GetInt("globalOptionState"), close.guiText.material.color, options.guiText.material.color));
 		Assert.False(Screen.lockCursor || back.guiText.enabled);
 
@@ -79,12 +83,14 @@ public class OptionsTests : EngineTest
 		Input.SetKey("Jump", true);
 		Host.Frame(0.1f);
 		Assert.Equal(2, PlayerPrefs.GetInt("globalOptionState"));
-		Assert.True(back.guiText.enabled && !options.guiText.enabled);
+		Assert.True(fullscreen.guiText.enabled && back.guiText.enabled && !options.guiText.enabled);
+		Assert.False(Screen.fullScreen);
 
 		back.SendMessage("OnMouseOver");
 		Host.Frame(0.1f);
 		Assert.Equal(highlight, back.guiText.material.color);
 		back.SendMessage("OnMouseDown");
+		Host.Frame(0.1f);
 		Assert.Equal(1, PlayerPrefs.GetInt("globalOptionState"));
 		Assert.True(close.guiText.enabled && !back.guiText.enabled);
 		close.SendMessage("OnMouseDown");
