@@ -29,8 +29,9 @@ public class MouseLook : MonoBehaviour {
 		smoothing = PlayerPrefs.GetInt("optionsMouseSmooth",1) == 1;
 	}
 	
+	/// <summary>A touch drag in pixels a frame, scaled by 0.1 a pixel as the engine scales the mouse axes.</summary>
 	public void  SetInput ( Vector2 newInput  ){
-		touchInput = newInput;
+		touchInput = new Vector2(newInput.x * 0.1f, newInput.y * 0.1f);
 	}
 	
 	public void  Update (){
@@ -53,6 +54,8 @@ public class MouseLook : MonoBehaviour {
 			}else{
 				pitch += input.y * sensitivityY;
 			}
+			// Kept short of straight up and down, so that the view never turns over.
+			pitch = Mathf.Clamp(pitch, -80, 80);
 			transform.localEulerAngles = new Vector3(-pitch, angles.y, angles.z);
 		}
 	}

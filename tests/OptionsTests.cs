@@ -46,6 +46,11 @@ public class OptionsTests : EngineTest
 		Host.Frame(0.1f);
 		Assert.Equal(8, player.transform.localEulerAngles.y, 3);
 		Assert.Equal(352, cam.transform.localEulerAngles.x, 3);
+
+		// A long upward look stops 80 degrees up instead of turning the camera over.
+		Input.SetAxis("Mouse Y", 15);
+		Host.Frame(0.1f);
+		Assert.Equal(new Vector3(280, 0, 0), cam.transform.localEulerAngles);
 	}
 
 	private static readonly Color highlight = new Color(0.6f, 0.6f, 0.3f), plain = new Color(1, 1, 1);

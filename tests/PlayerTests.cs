@@ -71,6 +71,7 @@ public class PlayerTests : EngineTest
 	public void TouchZonesMoveJumpOpenTheMenuAndDragTheLook()
 	{
 		Application.platform = RuntimePlatform.IPhonePlayer;
+		PlayerPrefs.SetInt("optionsMouseSmooth", 0);
 		GameObject gui = new GameObject("MobileGUI");
 		Make<GUITexture>("MobileArrowControls").transform.parent = gui.transform;
 		Make<GUITexture>("MobileConfigButton").transform.parent = gui.transform;
@@ -112,7 +113,8 @@ public class PlayerTests : EngineTest
 		Touch(3, TouchPhase.Began, 500, 400);
 		Touch(3, TouchPhase.Moved, 500, 400);
 		Host.Frame(0.1f);
-		Assert.InRange(look.transform.localEulerAngles.y, 1, 90);
-		Assert.InRange(cam.transform.localEulerAngles.x, 270, 359);
+		// The drag of (4, 2) px turns by sensitivity 6 x 0.1 a pixel.
+		Assert.Equal(2.4f, look.transform.localEulerAngles.y, 3);
+		Assert.Equal(358.8f, cam.transform.localEulerAngles.x, 3);
 	}
 }
