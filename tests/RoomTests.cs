@@ -217,7 +217,7 @@ public class RoomTests : EngineTest
 		{
 			Host.Clear();
 			PlayerPrefs.SetInt("globalBeamLocked", 1);
-			PlayerPrefs.SetInt("globalTowerVisible", visit - 1);
+			if (visit == 2) PlayerPrefs.SetInt("globalTowerVisible", 1);
 			PlayerPrefs.SetString("globalLastLevel", "LensRoom");
 			RenderSettings.fogDensity = 0.011f;
 			world = Overworld();
