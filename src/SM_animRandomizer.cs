@@ -18,7 +18,7 @@ public class SM_animRandomizer : MonoBehaviour
 	{
 		// The int Range excludes its maximum, so the index is 0 to Length-1 and Round changes
 		// nothing. The list needs at least one clip.
-		float animIndex = Mathf.Round((float)UnityEngine.Random.Range(0, animList.Length));
+		float animIndex = Mathf.Round(UnityEngine.Random.Range(0, animList.Length));
 		actualAnim = animList[(int)animIndex];
 		animation.Play( actualAnim.name );
 		animation[actualAnim.name].speed = UnityEngine.Random.Range(minSpeed, maxSpeed);

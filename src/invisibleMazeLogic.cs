@@ -101,8 +101,7 @@ public class invisibleMazeLogic : MonoBehaviour {
 				// Collecting the key raises every wall tagged Walls for three seconds, then lowers
 				// them all; the same array is reused so walls found at pickup are the ones
 				// lowered.
-				GameObject[] mazeWalls = null;
-				mazeWalls = GameObject.FindGameObjectsWithTag("Walls");
+				GameObject[] mazeWalls = GameObject.FindGameObjectsWithTag("Walls");
 				{
 					int raiseIndex = 0;
 					int raiseCount = mazeWalls.Length;
@@ -149,8 +148,7 @@ public class invisibleMazeLogic : MonoBehaviour {
 		{
 			case "TriggerVolume":
 			{
-				GameObject wallObject = null;
-				wallObject = other.transform.parent.gameObject;
+				GameObject wallObject = other.transform.parent.gameObject;
 				wallObject.SendMessage("lowerWall");
 				break;
 			}

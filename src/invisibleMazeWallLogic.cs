@@ -13,8 +13,8 @@ public class invisibleMazeWallLogic : MonoBehaviour {
 
 	public virtual void raiseWall()
 	{
-		animation["WallDrop"].time = (float)0;
-		animation["WallDrop"].speed = (float)1;
+		animation["WallDrop"].time = 0;
+		animation["WallDrop"].speed = 1;
 		animation.Play("WallDrop");
 		GameObject.Find("soundWallGrow").audio.Play();
 	}
@@ -23,7 +23,7 @@ public class invisibleMazeWallLogic : MonoBehaviour {
 	{
 		// Start from the clip's end with speed -1 so the same clip plays in reverse.
 		animation["WallDrop"].time = animation["WallDrop"].length;
-		animation["WallDrop"].speed = (float)-1;
+		animation["WallDrop"].speed = -1;
 		animation.Play("WallDrop");
 		GameObject.Find("soundWallShrink").audio.Play();
 	}

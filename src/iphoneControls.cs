@@ -38,13 +38,12 @@ public class iphoneControls : MonoBehaviour {
 		fpsWalker = (FPSInputController)gameObject.GetComponent("FPSInputController");
 		look1 = (MouseLook)gameObject.GetComponent("MouseLook");
 		look2 = (MouseLook)Camera.main.gameObject.GetComponent("MouseLook");
-		GameObject mobileGui = (GameObject)Instantiate((GameObject)Resources.Load("MobileGUI", typeof(GameObject)));
+		Instantiate(Resources.Load("MobileGUI", typeof(GameObject)));
 		if (Screen.dpi > 0)
 		{
-			int newGUISize = 0;
 			// 0.7692308 is 1/1.3, so the zone is about 1/1.3 inch; at 326 dpi it comes to 250 px
 			// and the config button to 125 px.
-			newGUISize = (int)(0.7692308f * (float)Screen.dpi);
+			int newGUISize = (int)(0.7692308f * Screen.dpi);
 			moveZoneWidth = newGUISize;
 			moveZoneHeight = newGUISize;
 			configHeight = newGUISize / 2;
@@ -78,19 +77,19 @@ public class iphoneControls : MonoBehaviour {
 		// Flip swaps which side the move zone and the jump zone sit on.
 		if (PlayerPrefs.GetInt("globalIphoneFlip") == 1)
 		{
-			moveBounds = new Rect((float)(Screen.width - moveZoneWidth), (float)0, (float)moveZoneWidth, (float)moveZoneHeight);
-			backButton = new Rect((float)(Screen.width - moveZoneWidth), (float)0, (float)moveZoneWidth, (float)(moveZoneHeight / 2));
-			forwardButton = new Rect((float)(Screen.width - moveZoneWidth), (float)(moveZoneHeight / 2), (float)moveZoneWidth, (float)(moveZoneHeight / 2));
-			configButton = new Rect((float)(Screen.width - configWidth), (float)(Screen.height - configHeight), (float)configWidth, (float)configHeight);
-			jumpBounds = new Rect((float)0, (float)0, (float)moveZoneWidth, (float)moveZoneHeight);
+			moveBounds = new Rect(Screen.width - moveZoneWidth, 0, moveZoneWidth, moveZoneHeight);
+			backButton = new Rect(Screen.width - moveZoneWidth, 0, moveZoneWidth, moveZoneHeight / 2);
+			forwardButton = new Rect(Screen.width - moveZoneWidth, moveZoneHeight / 2, moveZoneWidth, moveZoneHeight / 2);
+			configButton = new Rect(Screen.width - configWidth, Screen.height - configHeight, configWidth, configHeight);
+			jumpBounds = new Rect(0, 0, moveZoneWidth, moveZoneHeight);
 		}
 		else
 		{
-			moveBounds = new Rect((float)0, (float)0, (float)moveZoneWidth, (float)moveZoneHeight);
-			backButton = new Rect((float)0, (float)0, (float)moveZoneWidth, (float)(moveZoneHeight / 2));
-			forwardButton = new Rect((float)0, (float)(moveZoneHeight / 2), (float)moveZoneWidth, (float)(moveZoneHeight / 2));
-			configButton = new Rect((float)(Screen.width - configWidth), (float)(Screen.height - configHeight), (float)configWidth, (float)configHeight);
-			jumpBounds = new Rect((float)(Screen.width - moveZoneWidth), (float)0, (float)moveZoneWidth, (float)moveZoneHeight);
+			moveBounds = new Rect(0, 0, moveZoneWidth, moveZoneHeight);
+			backButton = new Rect(0, 0, moveZoneWidth, moveZoneHeight / 2);
+			forwardButton = new Rect(0, moveZoneHeight / 2, moveZoneWidth, moveZoneHeight / 2);
+			configButton = new Rect(Screen.width - configWidth, Screen.height - configHeight, configWidth, configHeight);
+			jumpBounds = new Rect(Screen.width - moveZoneWidth, 0, moveZoneWidth, moveZoneHeight);
 		}
 	}
 
@@ -123,7 +122,7 @@ public class iphoneControls : MonoBehaviour {
 							// With a 100 px zone, y 25 gives -1, y 50 gives 0 and y 75 gives 1.
 							moveSpeed = Mathf.InverseLerp(moveZoneHeight * 0.25f, moveZoneHeight * 0.75f, t.position.y);
 							moveSpeed = (moveSpeed - 0.5f) * 2;
-							fpsWalker.SetMoveDirection(new Vector3((float)0, (float)0, moveSpeed));
+							fpsWalker.SetMoveDirection(new Vector3(0, 0, moveSpeed));
 						}
 					}
 					if (!jumpPressed)
@@ -164,7 +163,7 @@ public class iphoneControls : MonoBehaviour {
 						{
 							moveSpeed = Mathf.InverseLerp(moveZoneHeight * 0.25f, moveZoneHeight * 0.75f, t.position.y);
 							moveSpeed = (moveSpeed - 0.5f) * 2;
-							fpsWalker.SetMoveDirection(new Vector3((float)0, (float)0, moveSpeed));
+							fpsWalker.SetMoveDirection(new Vector3(0, 0, moveSpeed));
 						}
 					}
 					if (rightStickDown)

@@ -36,7 +36,7 @@ public class lensRoomIrisLogic : MonoBehaviour {
 		iris.animation["IrisOpen"].time = iris.animation["IrisOpen"].length * ratio;
 		// Speed 0 with Play holds the clip at the computed frame, so the iris acts as a scrubbed
 		// pose instead of playing.
-		iris.animation["IrisOpen"].speed = (float)0;
+		iris.animation["IrisOpen"].speed = 0;
 		iris.animation.Play("IrisOpen");
 	}
 
@@ -51,7 +51,7 @@ public class lensRoomIrisLogic : MonoBehaviour {
 				// Removing the rigidbody locks the object in place; with movable false, Update no
 				// longer reads its velocity.
 				UnityEngine.Object.Destroy(transform.rigidbody);
-				dragSound.audio.volume = (float)0;
+				dragSound.audio.volume = 0;
 				GameObject.Find("First Person Controller").SendMessage("IrisOpen");
 				break;
 			}

@@ -45,10 +45,10 @@ public class lensRoomLogic : MonoBehaviour {
 			beamLocked = true;
 			GameObject.Find("Iris").animation.Play("IrisOpen");
 			LensHolder.animation["LensBase"].time = 2.7f;
-			LensHolder.animation["LensBase"].speed = (float)0;
+			LensHolder.animation["LensBase"].speed = 0;
 			LensHolder.animation.Play("LensBase");
 			Lens.animation["Lens"].time = 4.9f;
-			Lens.animation["Lens"].speed = (float)0;
+			Lens.animation["Lens"].speed = 0;
 			Lens.animation.Play("Lens");
 			GameObject.Find("PilotBeam").renderer.enabled = true;
 			GameObject.Find("LensBeam").renderer.enabled = true;
@@ -61,11 +61,11 @@ public class lensRoomLogic : MonoBehaviour {
 		}
 		else
 		{
-			LensHolder.animation["LensBase"].time = (float)0;
-			LensHolder.animation["LensBase"].speed = (float)0;
+			LensHolder.animation["LensBase"].time = 0;
+			LensHolder.animation["LensBase"].speed = 0;
 			LensHolder.animation.Play("LensBase");
-			Lens.animation["Lens"].time = (float)0;
-			Lens.animation["Lens"].speed = (float)0;
+			Lens.animation["Lens"].time = 0;
+			Lens.animation["Lens"].speed = 0;
 			Lens.animation.Play("Lens");
 		}
 	}
@@ -129,7 +129,7 @@ public class lensRoomLogic : MonoBehaviour {
 				if (LensHolder.animation["LensBase"].time >= lensHolderTarget)
 				{
 					animatingLensHolder = false;
-					LensHolder.animation["LensBase"].speed = (float)0;
+					LensHolder.animation["LensBase"].speed = 0;
 				}
 			}
 			else
@@ -137,7 +137,7 @@ public class lensRoomLogic : MonoBehaviour {
 				if (LensHolder.animation["LensBase"].time <= lensHolderTarget)
 				{
 					animatingLensHolder = false;
-					LensHolder.animation["LensBase"].speed = (float)0;
+					LensHolder.animation["LensBase"].speed = 0;
 				}
 			}
 		}
@@ -148,7 +148,7 @@ public class lensRoomLogic : MonoBehaviour {
 				if (Lens.animation["Lens"].time >= lensTarget)
 				{
 					animatingLens = false;
-					Lens.animation["Lens"].speed = (float)0;
+					Lens.animation["Lens"].speed = 0;
 				}
 			}
 			else
@@ -156,7 +156,7 @@ public class lensRoomLogic : MonoBehaviour {
 				if (Lens.animation["Lens"].time <= lensTarget)
 				{
 					animatingLens = false;
-					Lens.animation["Lens"].speed = (float)0;
+					Lens.animation["Lens"].speed = 0;
 				}
 			}
 		}
@@ -164,18 +164,17 @@ public class lensRoomLogic : MonoBehaviour {
 
 	public virtual void ResetA(int newA)
 	{
-		GameObject oldA;
 		// currentA is 0 before any press, so there is no old button to push back.
 		if (currentA > 0)
 		{
-			oldA = GameObject.Find("A" + currentA);
-			if ((bool)oldA)
+			GameObject oldA = GameObject.Find("A" + currentA);
+			if (oldA)
 			{
 				iTween.MoveTo(oldA, iTween.Hash("z", buttonStartPos, "time", 1, "easetype", iTween.EaseType.linear));
 			}
 		}
 		GameObject newSelectA = GameObject.Find("A" + newA);
-		if ((bool)newSelectA)
+		if (newSelectA)
 		{
 			iTween.MoveTo(newSelectA, iTween.Hash("z", buttonStartPos + 1, "time", 1, "easetype", iTween.EaseType.linear));
 		}
@@ -184,17 +183,16 @@ public class lensRoomLogic : MonoBehaviour {
 
 	public virtual void ResetB(int newB)
 	{
-		GameObject oldB;
 		if (currentB > 0)
 		{
-			oldB = GameObject.Find("B" + currentB);
-			if ((bool)oldB)
+			GameObject oldB = GameObject.Find("B" + currentB);
+			if (oldB)
 			{
 				iTween.MoveTo(oldB, iTween.Hash("z", buttonStartPos, "time", 1, "easetype", iTween.EaseType.linear));
 			}
 		}
 		GameObject newSelectB = GameObject.Find("B" + newB);
-		if ((bool)newSelectB)
+		if (newSelectB)
 		{
 			iTween.MoveTo(newSelectB, iTween.Hash("z", buttonStartPos + 1, "time", 1, "easetype", iTween.EaseType.linear));
 		}
@@ -230,7 +228,7 @@ public class lensRoomLogic : MonoBehaviour {
 					if (currentA != 1)
 					{
 						GameObject.Find("soundHit1").audio.Play();
-						RotateHolder((float)0);
+						RotateHolder(0);
 						ResetA(1);
 					}
 				}
@@ -293,7 +291,7 @@ public class lensRoomLogic : MonoBehaviour {
 				if (!beamLocked)
 				{
 					GameObject.Find("soundHit1").audio.Play();
-					RotateLens((float)0);
+					RotateLens(0);
 					ResetB(1);
 				}
 				break;
@@ -344,7 +342,7 @@ public class lensRoomLogic : MonoBehaviour {
 				{
 					levelExit = true;
 					// Ten pixels oversize so the fade covers the screen edges completely.
-					whiteFade.pixelInset = new Rect((float)0, (float)0, (float)(Screen.width + 10), (float)(Screen.height + 10));
+					whiteFade.pixelInset = new Rect(0, 0, Screen.width + 10, Screen.height + 10);
 					MouseLook mouseObject = (MouseLook)GetComponent("MouseLook");
 					FPSInputController keyboardObject = (FPSInputController)GetComponent("FPSInputController");
 					MouseLook camMouse = (MouseLook)Camera.main.GetComponent("MouseLook");
@@ -384,14 +382,14 @@ public class lensRoomLogic : MonoBehaviour {
 		{
 			animatingLensHolder = true;
 			lensHolderTarget = targetTime;
-			LensHolder.animation["LensBase"].speed = (float)-1;
+			LensHolder.animation["LensBase"].speed = -1;
 			LensHolder.animation.Play("LensBase");
 		}
 		if (LensHolder.animation["LensBase"].time < targetTime)
 		{
 			animatingLensHolder = true;
 			lensHolderTarget = targetTime;
-			LensHolder.animation["LensBase"].speed = (float)1;
+			LensHolder.animation["LensBase"].speed = 1;
 			LensHolder.animation.Play("LensBase");
 		}
 	}
@@ -406,14 +404,14 @@ public class lensRoomLogic : MonoBehaviour {
 		{
 			animatingLens = true;
 			lensTarget = targetTime;
-			Lens.animation["Lens"].speed = (float)-1;
+			Lens.animation["Lens"].speed = -1;
 			Lens.animation.Play("Lens");
 		}
 		if (Lens.animation["Lens"].time < targetTime)
 		{
 			animatingLens = true;
 			lensTarget = targetTime;
-			Lens.animation["Lens"].speed = (float)1;
+			Lens.animation["Lens"].speed = 1;
 			Lens.animation.Play("Lens");
 		}
 	}

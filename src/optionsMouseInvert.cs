@@ -31,12 +31,10 @@ public Texture2D[] tickOptions;
 	}
 	
 	public void  OnMouseDown (){
-		bool active;
-
 		MouseLook mouseLook = (MouseLook)Camera.main.GetComponent("MouseLook");
 		// Flips the live MouseLook value and then saves it, so the prefs follow the camera.
-		active = mouseLook.inverted;
-		active = !(active);
+		bool active = mouseLook.inverted;
+		active = !active;
 		mouseLook.inverted = active;
 		if(active){
 			PlayerPrefs.SetInt("globalInvert",1);

@@ -19,11 +19,11 @@ public class towerUpperLabourLogic : MonoBehaviour
 
 	public virtual void Start()
 	{
-		motor = ((CharacterMotor)GetComponent(typeof(CharacterMotor)));
-		treadmill1 = ((towerUpperTreadmillLogic)GameObject.Find("triggerTreadmill1").GetComponent(typeof(towerUpperTreadmillLogic)));
-		treadmill2 = ((towerUpperTreadmillLogic)GameObject.Find("triggerTreadmill2").GetComponent(typeof(towerUpperTreadmillLogic)));
-		treadmill3 = ((towerUpperTreadmillLogic)GameObject.Find("triggerTreadmill3").GetComponent(typeof(towerUpperTreadmillLogic)));
-		treadmill4 = ((towerUpperTreadmillLogic)GameObject.Find("triggerTreadmill4").GetComponent(typeof(towerUpperTreadmillLogic)));
+		motor = (CharacterMotor)GetComponent(typeof(CharacterMotor));
+		treadmill1 = (towerUpperTreadmillLogic)GameObject.Find("triggerTreadmill1").GetComponent(typeof(towerUpperTreadmillLogic));
+		treadmill2 = (towerUpperTreadmillLogic)GameObject.Find("triggerTreadmill2").GetComponent(typeof(towerUpperTreadmillLogic));
+		treadmill3 = (towerUpperTreadmillLogic)GameObject.Find("triggerTreadmill3").GetComponent(typeof(towerUpperTreadmillLogic));
+		treadmill4 = (towerUpperTreadmillLogic)GameObject.Find("triggerTreadmill4").GetComponent(typeof(towerUpperTreadmillLogic));
 		spellBall[1].particleEmitter.emit = false;
 		spellBall[2].particleEmitter.emit = false;
 
@@ -40,9 +40,7 @@ public class towerUpperLabourLogic : MonoBehaviour
 			float yValue;
 			spellBall[0].transform.position = new Vector3(spellBall[0].transform.position.x, yValue = 4.8f, spellBall[0].transform.position.z);
 			world.renderer.materials[2].mainTexture = waterTexture;
-			AnimatedUVs animatedFloor;
-
-			animatedFloor = ((AnimatedUVs)world.GetComponent("AnimatedUVs"));
+			AnimatedUVs animatedFloor = (AnimatedUVs)world.GetComponent("AnimatedUVs");
 			animatedFloor.enabled = true;
 			labourState = 3;
 		}
@@ -160,9 +158,7 @@ public class towerUpperLabourLogic : MonoBehaviour
 					iTween.MoveTo(spellBall[0], iTween.Hash("y", 4.8f, "time", 2, "easetype", iTween.EaseType.linear));
 					yield return new WaitForSeconds(2);
 					world.renderer.materials[2].mainTexture = waterTexture;
-					AnimatedUVs animatedFloor;
-
-					animatedFloor = ((AnimatedUVs)world.GetComponent("AnimatedUVs"));
+					AnimatedUVs animatedFloor = (AnimatedUVs)world.GetComponent("AnimatedUVs");
 					animatedFloor.enabled = true;
 				}
 

@@ -25,9 +25,7 @@ public class towerUpperLogicLogic : MonoBehaviour
 			spellBall[0].particleEmitter.emit = true;
 			spellBall[1].particleEmitter.emit = true;
 			world.renderer.materials[0].mainTexture = waterTexture;
-			AnimatedUVs animatedFloor;
-
-			animatedFloor = ((AnimatedUVs)world.GetComponent("AnimatedUVs"));
+			AnimatedUVs animatedFloor = (AnimatedUVs)world.GetComponent("AnimatedUVs");
 			animatedFloor.enabled = true;
 		}
 	}
@@ -141,9 +139,7 @@ public class towerUpperLogicLogic : MonoBehaviour
 								spellBall[0].particleEmitter.emit = true;
 								spellBall[1].particleEmitter.emit = true;
 								world.renderer.materials[0].mainTexture = waterTexture;
-								AnimatedUVs animatedFloor;
-
-								animatedFloor = ((AnimatedUVs)world.GetComponent("AnimatedUVs"));
+								AnimatedUVs animatedFloor = (AnimatedUVs)world.GetComponent("AnimatedUVs");
 								animatedFloor.enabled = true;
 							}
 						}

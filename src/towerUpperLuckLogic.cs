@@ -23,9 +23,7 @@ public class towerUpperLuckLogic : MonoBehaviour
 			spellBall[0].particleEmitter.emit = true;
 			spellBall[1].particleEmitter.emit = true;
 			world.renderer.materials[3].mainTexture = waterTexture;
-			AnimatedUVs animatedFloor;
-
-			animatedFloor = ((AnimatedUVs)world.GetComponent("AnimatedUVs"));
+			AnimatedUVs animatedFloor = (AnimatedUVs)world.GetComponent("AnimatedUVs");
 			animatedFloor.enabled = true;
 			staticScreen.renderer.enabled = true;
 		}
@@ -73,9 +71,7 @@ public class towerUpperLuckLogic : MonoBehaviour
 						spellBall[0].particleEmitter.emit = true;
 						spellBall[1].particleEmitter.emit = true;
 						world.renderer.materials[3].mainTexture = waterTexture;
-						AnimatedUVs animatedFloor;
-
-						animatedFloor = ((AnimatedUVs)world.GetComponent("AnimatedUVs"));
+						AnimatedUVs animatedFloor = (AnimatedUVs)world.GetComponent("AnimatedUVs");
 						animatedFloor.enabled = true;
 						staticScreen.renderer.enabled = true;
 						GameObject.Find("sndWin").audio.Play();

@@ -30,7 +30,6 @@ public class towerUpperSkillLogic : MonoBehaviour
 		// keeps Update from running the countdown.
 		if(PlayerPrefs.GetInt("globalTowerSkill", 0) == 1)
 		{
-			AnimatedUVs worldUVs;
 			foreach(GameObject clockPiece in skillClock)
 			{
 				clockPiece.renderer.material.color = new Color(1, 0.5f, 0.5f, 1);
@@ -40,7 +39,7 @@ public class towerUpperSkillLogic : MonoBehaviour
 			spellBall[0].particleEmitter.emit = true;
 			spellBall[1].particleEmitter.emit = true;
 			world.renderer.materials[4].mainTexture = waterTexture;
-			worldUVs = world.GetComponent( "AnimatedUVs" ) as AnimatedUVs;
+			AnimatedUVs worldUVs = world.GetComponent( "AnimatedUVs" ) as AnimatedUVs;
 			worldUVs.enabled = true;
 			staticScreen.renderer.enabled = true;
 		}
@@ -58,7 +57,7 @@ public class towerUpperSkillLogic : MonoBehaviour
 			// until the next start.
 			if(skillTimer <= 0)
 			{
-				(GameObject.Find( "sndNo" ) as GameObject).audio.Play();
+				GameObject.Find( "sndNo" ).audio.Play();
 				skillState = 0;
 				UpdateSkillPanels(skillState);
 			}
@@ -206,7 +205,7 @@ public class towerUpperSkillLogic : MonoBehaviour
 		{
 			skillState++;
 			UpdateSkillPanels(skillState);
-			(GameObject.Find( "sndYes" ) as GameObject).audio.Play();
+			GameObject.Find( "sndYes" ).audio.Play();
 		}
 		if(skillKillers.length > 0)
 		{
@@ -219,7 +218,7 @@ public class towerUpperSkillLogic : MonoBehaviour
 				{
 					skillState = 0;
 					UpdateSkillPanels(skillState);
-					( GameObject.Find( "sndNo" ) as GameObject).audio.Play();
+					GameObject.Find( "sndNo" ).audio.Play();
 					break;
 				}
 			}
@@ -294,7 +293,7 @@ public class towerUpperSkillLogic : MonoBehaviour
 		else
 		if(config == 7 )
 		{
-			(GameObject.Find( "sndWin" ) as GameObject).audio.Play();
+			GameObject.Find( "sndWin" ).audio.Play();
 			foreach(GameObject clockPiece in skillClock)
 			{
 				clockPiece.renderer.material.color = new Color(1, 0.5f, 0.5f, 1);
@@ -302,7 +301,7 @@ public class towerUpperSkillLogic : MonoBehaviour
 			// Trigger plates are numbered 1-18, so winner 0 means no plate can advance the stage
 			// past 7.
 			skillWinner = 0;
-			(GameObject.Find( "TowerBrain" ) as GameObject).SendMessage( "revealSymbol", 2 );
+			GameObject.Find( "TowerBrain" ).SendMessage( "revealSymbol", 2 );
 			PlayerPrefs.SetInt( "globalTowerSkill", 1 );
 			spellBall[0].particleEmitter.emit = true;
 			spellBall[1].particleEmitter.emit = true;

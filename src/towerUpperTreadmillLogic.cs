@@ -43,8 +43,7 @@ public class towerUpperTreadmillLogic : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		AnimatedUVs floorUVs;
-		floorUVs = FloorPanel.GetComponent( "AnimatedUVs" ) as AnimatedUVs;
+		AnimatedUVs floorUVs = FloorPanel.GetComponent( "AnimatedUVs" ) as AnimatedUVs;
 		UpdatePanels();
 		if(inputPower > 0)
 		{

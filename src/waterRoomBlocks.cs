@@ -8,11 +8,11 @@ public class waterRoomBlocks : MonoBehaviour
 	/// </summary>
 	public virtual void startSound()
 	{
-		(GameObject.Find( "soundRockDrag" ) as GameObject).audio.Play();
+		GameObject.Find( "soundRockDrag" ).audio.Play();
 	}
 	
 	public virtual void stopSound()
 	{
-		(GameObject.Find( "soundRockDrag" ) as GameObject).audio.Stop();
+		GameObject.Find( "soundRockDrag" ).audio.Stop();
 	}
 }

@@ -18,11 +18,10 @@ public class waterRoomLogic : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		(GameObject.Find( "Faders" ) as GameObject).SendMessage( "fadeinWhite" );
+		GameObject.Find( "Faders" ).SendMessage( "fadeinWhite" );
 		// The spawn point depends on the level just left. Any other value keeps the scene's
 		// placement.
-		string lastLevel;
-		lastLevel = PlayerPrefs.GetString( "globalLastLevel" );
+		string lastLevel = PlayerPrefs.GetString( "globalLastLevel" );
 		if(lastLevel == "RampedPath" )
 		{
 			transform.position = startingPosition[0];
@@ -37,8 +36,8 @@ public class waterRoomLogic : MonoBehaviour
 		// A secret that was already found is hidden again and its trigger removed on load.
 		if(PlayerPrefs.GetInt( "globalLighthouseSecret5" ) == 1)
 		{
-			(GameObject.Find( "HiddenGlyph" ) as GameObject).renderer.enabled = false;
-			Object.Destroy( GameObject.Find( "triggerSecretGlyph" ) as GameObject );
+			GameObject.Find( "HiddenGlyph" ).renderer.enabled = false;
+			Object.Destroy( GameObject.Find( "triggerSecretGlyph" ) );
 		}
 		// Written only after lastLevel has been read, so the next scene sees this room as the one
 		// left.
@@ -55,12 +54,12 @@ public class waterRoomLogic : MonoBehaviour
 			displaySymbols[1].renderer.enabled = true;
 			displaySymbols[2].renderer.enabled = true;
 			displaySymbols[3].renderer.enabled = true;
-			(GameObject.Find( "WaterRightStream" ) as GameObject).particleEmitter.emit = true;
-			(GameObject.Find( "WaterLeftStream" ) as GameObject).particleEmitter.emit = true;
-			(GameObject.Find( "Blockers" ) as GameObject).animation["WaterBlockers"].time = (GameObject.Find( "Blockers" ) as GameObject).animation["WaterBlockers"].length;
-			(GameObject.Find( "Blockers" ) as GameObject).animation["WaterBlockers"].speed = 0;
-			(GameObject.Find( "Blockers" ) as GameObject).animation.Play( "WaterBlockers" );
-			(GameObject.Find( "soundWater" ) as GameObject).audio.volume = 0.5f;
+			GameObject.Find( "WaterRightStream" ).particleEmitter.emit = true;
+			GameObject.Find( "WaterLeftStream" ).particleEmitter.emit = true;
+			GameObject.Find( "Blockers" ).animation["WaterBlockers"].time = GameObject.Find( "Blockers" ).animation["WaterBlockers"].length;
+			GameObject.Find( "Blockers" ).animation["WaterBlockers"].speed = 0;
+			GameObject.Find( "Blockers" ).animation.Play( "WaterBlockers" );
+			GameObject.Find( "soundWater" ).audio.volume = 0.5f;
 		}
 	}
 	
@@ -73,25 +72,24 @@ public class waterRoomLogic : MonoBehaviour
 			hintTimer -= Time.deltaTime;
 			if(hintTimer <= 0)
 			{
-				(GameObject.Find( "Sparks" ) as GameObject).particleEmitter.emit = true;
-				(GameObject.Find( "Sparks" ) as GameObject).audio.Play();
+				GameObject.Find( "Sparks" ).particleEmitter.emit = true;
+				GameObject.Find( "Sparks" ).audio.Play();
 			}
 		}
 	}
 	
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		string triggerName;
 		Debug.Log(other.name);
-		triggerName = other.name;
+		string triggerName = other.name;
 		if(triggerName == "triggerExitRampedPath" )
 		{
-			(GameObject.Find( "Faders" ) as GameObject).SendMessage( "fadeoutBlack", "RampedPath" );
+			GameObject.Find( "Faders" ).SendMessage( "fadeoutBlack", "RampedPath" );
 		}
 		else
 		if(triggerName == "triggerExitSideRoom" )
 		{
-			(GameObject.Find( "Faders" ) as GameObject).SendMessage( "fadeoutWhite", "SideRoom" );
+			GameObject.Find( "Faders" ).SendMessage( "fadeoutWhite", "SideRoom" );
 		}
 		else
 		if(triggerName == "triggerSymbol1" )
@@ -254,13 +252,13 @@ public class waterRoomLogic : MonoBehaviour
 			// RuneQuest lights are shown only on first discovery, before the flag is set.
 			if(PlayerPrefs.GetInt( "globalLighthouseSecret5", 0 ) == 0)
 			{
-				(GameObject.Find( "RuneQuest" ) as GameObject).SendMessage( "ShowLights", 4 );
+				GameObject.Find( "RuneQuest" ).SendMessage( "ShowLights", 4 );
 			}
 			PlayerPrefs.SetInt( "globalLighthouseSecret5", 1 );
-			(GameObject.Find( "HiddenGlyph" ) as GameObject).audio.Play();
-			(GameObject.Find( "HiddenGlyph" ) as GameObject).renderer.enabled = false;
+			GameObject.Find( "HiddenGlyph" ).audio.Play();
+			GameObject.Find( "HiddenGlyph" ).renderer.enabled = false;
 			// The trigger is destroyed so the glyph cannot be collected twice.
-			Object.Destroy( GameObject.Find( "triggerSecretGlyph" ) as GameObject );
+			Object.Destroy( GameObject.Find( "triggerSecretGlyph" ) );
 		}
 	}
 	
@@ -275,26 +273,26 @@ public class waterRoomLogic : MonoBehaviour
 				&& switches[2]
 				&& switches[3])
 			{
-				(GameObject.Find( "soundHit2" ) as GameObject).audio.Play();
+				GameObject.Find( "soundHit2" ).audio.Play();
 				// Saved before the effects so Start can restore the solved state next time.
 				PlayerPrefs.SetInt( "globalWaterPuzzle", 1 );
-				(GameObject.Find( "LighthouseSymbol" ) as GameObject).SendMessage( "revealSymbol", 1 );
-				(GameObject.Find( "WaterRightStream" ) as GameObject).particleEmitter.emit = true;
-				(GameObject.Find( "WaterLeftStream" ) as GameObject).particleEmitter.emit = true;
-				(GameObject.Find( "Blockers" ) as GameObject).animation.Play( "WaterBlockers" );
-				(GameObject.Find( "soundWater" ) as GameObject).audio.volume = 0.5f;
+				GameObject.Find( "LighthouseSymbol" ).SendMessage( "revealSymbol", 1 );
+				GameObject.Find( "WaterRightStream" ).particleEmitter.emit = true;
+				GameObject.Find( "WaterLeftStream" ).particleEmitter.emit = true;
+				GameObject.Find( "Blockers" ).animation.Play( "WaterBlockers" );
+				GameObject.Find( "soundWater" ).audio.volume = 0.5f;
 				// puzzleDone blocks any further symbol triggers.
 				puzzleDone = true;
 			}
 			else
 			{
-				(GameObject.Find( "soundHit1Deep" ) as GameObject).audio.Play();
+				GameObject.Find( "soundHit1Deep" ).audio.Play();
 				resetSwitches();
 			}
 		}
 		else
 		{
-			(GameObject.Find( "soundHit1" ) as GameObject).audio.Play();
+			GameObject.Find( "soundHit1" ).audio.Play();
 		}
 	}
 	
