@@ -37,8 +37,7 @@ public class towerUpperLabourLogic : MonoBehaviour
 			labourFlames[3].particleEmitter.emit = true;
 			spellBall[1].particleEmitter.emit = true;
 			spellBall[2].particleEmitter.emit = true;
-			float yValue;
-			spellBall[0].transform.position = new Vector3(spellBall[0].transform.position.x, yValue = 4.8f, spellBall[0].transform.position.z);
+			spellBall[0].transform.position = new Vector3(spellBall[0].transform.position.x, 4.8f, spellBall[0].transform.position.z);
 			world.renderer.materials[2].mainTexture = waterTexture;
 			AnimatedUVs animatedFloor = (AnimatedUVs)world.GetComponent("AnimatedUVs");
 			animatedFloor.enabled = true;
@@ -131,8 +130,7 @@ public class towerUpperLabourLogic : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator OnTriggerEnter(Collider other)
 	{
-		string _switch1_ = other.name;
-		switch (_switch1_)
+		switch (other.name)
 		{
 			case "triggerCore":
 				if (labourState == 2)
@@ -172,8 +170,7 @@ public class towerUpperLabourLogic : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerStay(Collider other)
 	{
-		string _switch2_ = other.name;
-		switch (_switch2_)
+		switch (other.name)
 		{
 			case "triggerTreadmill1":
 				if (labourState == 1 || labourState == 2)
@@ -214,8 +211,7 @@ public class towerUpperLabourLogic : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerExit(Collider other)
 	{
-		string _switch3_ = other.name;
-		switch (_switch3_)
+		switch (other.name)
 		{
 			case "triggerTreadmill1":
 				treadmill1.inputPower = 0;

@@ -49,19 +49,14 @@ public class towerUpperLogicLogic : MonoBehaviour
 
 		if (logicState >= 0 && logicState < 4)
 		{
-			float yValue;
 			// Wheel 0 turns through 90..450 degrees and wheel 1 through -90..270. Unity reports
 			// both back as 0..360, which is what the targets below are checked against. The
 			// scenery wheels turn the opposite way.
-			logicWheels[0].transform.localEulerAngles = new Vector3(logicWheels[0].transform.localEulerAngles.x, yValue = 90 + logicVertical * 360, logicWheels[0].transform.localEulerAngles.z);
-			float xr;
-			logicWheels[1].transform.localEulerAngles = new Vector3(logicWheels[1].transform.localEulerAngles.x, xr = -90 + logicHorizontal * 360, logicWheels[1].transform.localEulerAngles.z);
-			float yr;
-			sceneryWheels[0].transform.localEulerAngles = new Vector3(sceneryWheels[0].transform.localEulerAngles.x, yr = 360 - (90 + logicVertical * 360), sceneryWheels[0].transform.localEulerAngles.z);
-			float xrr;
-			sceneryWheels[1].transform.localEulerAngles = new Vector3(sceneryWheels[1].transform.localEulerAngles.x, xrr = 360 - (-90 + logicHorizontal * 360), sceneryWheels[1].transform.localEulerAngles.z);
-			int _switch4_ = logicState;
-			switch (_switch4_)
+			logicWheels[0].transform.localEulerAngles = new Vector3(logicWheels[0].transform.localEulerAngles.x, 90 + logicVertical * 360, logicWheels[0].transform.localEulerAngles.z);
+			logicWheels[1].transform.localEulerAngles = new Vector3(logicWheels[1].transform.localEulerAngles.x, -90 + logicHorizontal * 360, logicWheels[1].transform.localEulerAngles.z);
+			sceneryWheels[0].transform.localEulerAngles = new Vector3(sceneryWheels[0].transform.localEulerAngles.x, 360 - (90 + logicVertical * 360), sceneryWheels[0].transform.localEulerAngles.z);
+			sceneryWheels[1].transform.localEulerAngles = new Vector3(sceneryWheels[1].transform.localEulerAngles.x, 360 - (-90 + logicHorizontal * 360), sceneryWheels[1].transform.localEulerAngles.z);
+			switch (logicState)
 			{
 				case 0:
 					if (WithinRange(logicWheels[0].transform.localEulerAngles.y, 270, 10))

@@ -39,8 +39,7 @@ public class towerUpperLuckLogic : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator OnTriggerEnter(Collider other)
 	{
-		string _switch5_ = other.name;
-		switch (_switch5_)
+		switch (other.name)
 		{
 			case "triggerRandomDrop":
 				if (randomState == 0)
@@ -105,8 +104,7 @@ public class towerUpperLuckLogic : MonoBehaviour
 	/// </summary>
 	public virtual int NextRun(int currentRun)
 	{
-		int _switch6_ = currentRun;
-		switch (_switch6_)
+		switch (currentRun)
 		{
 			case 0:
 				return UnityEngine.Random.Range(1, 3);

@@ -17,8 +17,7 @@ public class towerUpperMaps : MonoBehaviour
 	public virtual void ProcessMap()
 	{
 		// Scene names must match exactly; any other scene sets no flag and shows nothing.
-		string _switch7_ = Application.loadedLevelName;
-		switch (_switch7_)
+		switch (Application.loadedLevelName)
 		{
 			case "TowerStaircase":
 				PlayerPrefs.SetInt("globalTowerUpperMap1", 1);
