@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using Boo.Lang;
-using UnityScript.Lang;
 
 /// <summary>
 /// Player-side logic for the invisible maze: restores saved key and glyph state, places the player
@@ -102,26 +99,14 @@ public class invisibleMazeLogic : MonoBehaviour {
 				// them all; the same array is reused so walls found at pickup are the ones
 				// lowered.
 				GameObject[] mazeWalls = GameObject.FindGameObjectsWithTag("Walls");
+				foreach (GameObject wall in mazeWalls)
 				{
-					int raiseIndex = 0;
-					int raiseCount = mazeWalls.Length;
-					while (raiseIndex < raiseCount)
-					{
-						GameObject wall = mazeWalls[raiseIndex];
-						wall.SendMessage("raiseWall");
-						++raiseIndex;
-					}
+					wall.SendMessage("raiseWall");
 				}
 				yield return new WaitForSeconds(3);
+				foreach (GameObject wall in mazeWalls)
 				{
-					int lowerIndex = 0;
-					int lowerCount = mazeWalls.Length;
-					while (lowerIndex < lowerCount)
-					{
-						GameObject wall1 = mazeWalls[lowerIndex];
-						wall1.SendMessage("lowerWall");
-						++lowerIndex;
-					}
+					wall.SendMessage("lowerWall");
 				}
 				break;
 			}

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
-using UnityScript.Lang;
 
 /// <summary>
 /// Touch input: a move zone in one bottom corner, an optional jump zone in the other, a config
@@ -100,9 +98,7 @@ public class iphoneControls : MonoBehaviour {
 
 	public virtual void Update()
 	{
-		int i = 0;
-		int c = Input.touchCount;
-		while (i < c)
+		for (int i = 0; i < Input.touchCount; i++)
 		{
 			Touch t = Input.GetTouch(i);
 			switch (t.phase)
@@ -226,7 +222,6 @@ public class iphoneControls : MonoBehaviour {
 					break;
 				}
 			}
-			++i;
 		}
 	}
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections;
 
 /// <summary>
 /// Floor-plate challenge. Each stage lights one winner plate red and some killer plates black.
@@ -209,11 +208,8 @@ public class towerUpperSkillLogic : MonoBehaviour
 		}
 		if(skillKillers.length > 0)
 		{
-			int killer;
-			System.Collections.IEnumerator killerEnumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(skillKillers);
-			while(killerEnumerator.MoveNext())
+			foreach(int killer in skillKillers)
 			{
-				killer = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(killerEnumerator.Current);
 				if(panelNum == killer)
 				{
 					skillState = 0;
@@ -317,10 +313,8 @@ public class towerUpperSkillLogic : MonoBehaviour
 		}
 		if(skillKillers.length > 0)
 		{
-			System.Collections.IEnumerator killerEnumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(skillKillers);
-			while(killerEnumerator.MoveNext())
+			foreach(int killer in skillKillers)
 			{
-				int killer = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(killerEnumerator.Current);
 				skillPlates[killer - 1].renderer.material.color = new Color(0, 0, 0, 1);
 			}
 		}

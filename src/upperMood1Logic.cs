@@ -12,33 +12,29 @@ public class upperMood1Logic : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator Start()
 	{
-		int i = 0;
-		GameObject[] propList = props;
-		int propCount = propList.Length;
-		while(i < propCount)
+		foreach(GameObject prop in props)
 		{
 			// Alpha is zeroed first so each prop fades in from invisible. The fade then
 			// ping-pongs, 4 s each way.
-			Color propColor = propList[i].renderer.material.color;
+			Color propColor = prop.renderer.material.color;
 			propColor.a = 0;
-			propList[i].renderer.material.color = propColor;
+			prop.renderer.material.color = propColor;
 			
 			Hashtable moveArgs = new Hashtable();
 			moveArgs.Add("z", 100);
 			moveArgs.Add("time", 8);
 			moveArgs.Add("easetype", iTween.EaseType.linear);
 			moveArgs.Add("looptype", iTween.LoopType.loop);
-			iTween.MoveTo(propList[i], moveArgs);
+			iTween.MoveTo(prop, moveArgs);
 			
 			Hashtable fadeArgs = new Hashtable();
 			fadeArgs.Add("alpha", 1);
 			fadeArgs.Add("time", 4);
 			fadeArgs.Add("easetype", iTween.EaseType.easeInOutCubic);
 			fadeArgs.Add("looptype", iTween.LoopType.pingPong);
-			iTween.FadeTo(propList[i], fadeArgs);
+			iTween.FadeTo(prop, fadeArgs);
 			
 			yield return new WaitForSeconds(1);
-			i++;
 		}
 	}
 	
