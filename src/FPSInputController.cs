@@ -16,11 +16,11 @@ public class FPSInputController : MonoBehaviour {
 	private Vector3 directionVector = Vector3.zero;	
 	private bool iphoneJump = false;
 
-	private Vector3 lastGoodPosition;
 	/// <summary>
 	/// Holds Vector3.zero until the first save, so a fall before then returns the player to the
 	/// world origin.
 	/// </summary>
+	private Vector3 lastGoodPosition;
 	private float groundCounter = 0.0f;
 	
 	public GameObject gridParticle;

@@ -108,10 +108,9 @@ public class lensRoomLogic : MonoBehaviour {
 		{
 			// Alpha rises at one unit per second, so the white fade takes about a second before
 			// the load.
-			float newAlpha = whiteFade.color.a + 1 * Time.deltaTime;
-			Color ab = whiteFade.color;
-			ab.a = newAlpha;
-			whiteFade.color = ab;
+			Color fadeColor = whiteFade.color;
+			fadeColor.a += Time.deltaTime;
+			whiteFade.color = fadeColor;
 			if (whiteFade.color.a >= 1)
 			{
 				Application.LoadLevel("Overworld");

@@ -85,10 +85,9 @@ public class overworldLogic : MonoBehaviour {
 		if(onRoad){
 			// While on the tower road the player slides forward along world z at 50 units per
 			// second.
-			float x = transform.position.z+50*Time.deltaTime;
-			Vector3 y = transform.position;
-			y.z = x;
-			transform.position = y;
+			Vector3 roadPosition = transform.position;
+			roadPosition.z += 50*Time.deltaTime;
+			transform.position = roadPosition;
 		}
 	}
 	

@@ -10,7 +10,7 @@ public class overworldLogo : MonoBehaviour {
 		logo.transform.position = Camera.main.WorldToViewportPoint(transform.position);
 		// A z at or below zero means the point is behind the camera, so the logo is hidden there
 		// even when shown.
-		if(!(logo.transform.position.z <= 0) && logoShown){
+		if(logo.transform.position.z > 0 && logoShown){
 			logo.enabled = true;
 		}else{
 			logo.enabled = false;

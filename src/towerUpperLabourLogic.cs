@@ -50,7 +50,7 @@ public class towerUpperLabourLogic : MonoBehaviour
 		{
 			// The cube counts as pushed once its z drops below -134.6; removing its rigidbody then
 			// stops it from moving on.
-			if (!(labourCube.transform.position.z >= -134.6f))
+			if (labourCube.transform.position.z < -134.6f)
 			{
 				labourState = 1;
 				UnityEngine.Object.Destroy(labourCube.rigidbody);

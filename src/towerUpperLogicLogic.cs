@@ -41,9 +41,9 @@ public class towerUpperLogicLogic : MonoBehaviour
 	{
 		// Each axis is the gap between two block distances, mapped into 0..1. Equal distances give
 		// 10/20 = 0.5, and a difference of 10 either way reaches 0 or 1.
-		logicVertical = ((10 + Vector3.Distance(logicBlocks[0].transform.position, transform.position) - Vector3.Distance(logicBlocks[1].transform.position, transform.position)) / 20);
+		logicVertical = (10 + Vector3.Distance(logicBlocks[0].transform.position, transform.position) - Vector3.Distance(logicBlocks[1].transform.position, transform.position)) / 20;
 		logicVertical = Mathf.Clamp(logicVertical, 0, 1);
-		logicHorizontal = ((10 + Vector3.Distance(logicBlocks[2].transform.position, transform.position) - Vector3.Distance(logicBlocks[3].transform.position, transform.position)) / 20);
+		logicHorizontal = (10 + Vector3.Distance(logicBlocks[2].transform.position, transform.position) - Vector3.Distance(logicBlocks[3].transform.position, transform.position)) / 20;
 		logicHorizontal = Mathf.Clamp(logicHorizontal, 0, 1);
 
 		if (logicState >= 0 && logicState < 4)
@@ -66,7 +66,7 @@ public class towerUpperLogicLogic : MonoBehaviour
 							// timer is not reset when they drift off, so earlier time on target
 							// still counts.
 							logicTimer += Time.deltaTime;
-							if (!(logicTimer <= 1))
+							if (logicTimer > 1)
 							{
 								GameObject.Find("sndYes").audio.Play();
 								logicState++;
@@ -86,7 +86,7 @@ public class towerUpperLogicLogic : MonoBehaviour
 						if (WithinRange(logicWheels[1].transform.localEulerAngles.y, 90, 10))
 						{
 							logicTimer += Time.deltaTime;
-							if (!(logicTimer <= 1))
+							if (logicTimer > 1)
 							{
 								GameObject.Find("sndYes").audio.Play();
 								logicState++;
@@ -104,7 +104,7 @@ public class towerUpperLogicLogic : MonoBehaviour
 						if (WithinRange(logicWheels[1].transform.localEulerAngles.y, 330, 10))
 						{
 							logicTimer += Time.deltaTime;
-							if (!(logicTimer <= 1))
+							if (logicTimer > 1)
 							{
 								GameObject.Find("sndYes").audio.Play();
 								logicState++;
@@ -122,7 +122,7 @@ public class towerUpperLogicLogic : MonoBehaviour
 						if (WithinRange(logicWheels[1].transform.localEulerAngles.y, 210, 10))
 						{
 							logicTimer += Time.deltaTime;
-							if (!(logicTimer <= 1))
+							if (logicTimer > 1)
 							{
 								GameObject.Find("sndWin").audio.Play();
 								logicState++;

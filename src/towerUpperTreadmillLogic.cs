@@ -54,7 +54,7 @@ public class towerUpperTreadmillLogic : MonoBehaviour
 		{
 			floorUVs.uvAnimationRate = new Vector2(0, 0);
 			// At 0.06 per second, a full bar of 15 drains in 250 s.
-			powerLevel += 0.06f * -1 * Time.deltaTime;
+			powerLevel -= 0.06f * Time.deltaTime;
 		}
 		powerLevel = Mathf.Clamp(powerLevel, 0, 15);
 		// soundPlaying limits Play and Stop to one call per change of input.
